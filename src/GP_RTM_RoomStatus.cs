@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// ROOM_VARIANT_DEFAULT is -1, outside the status range 0 to 3.
+/// </summary>
+public enum GP_RTM_RoomStatus  {
+	ROOM_VARIANT_DEFAULT 	= -1,
+	ROOM_STATUS_INVITING 		= 0,
+	ROOM_STATUS_AUTO_MATCHING 	= 1,
+	ROOM_STATUS_CONNECTING 		= 2,
+	ROOM_STATUS_ACTIVE 			= 3
+}
