@@ -51,7 +51,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			if (DebugUI != null) SetActiveUI (DebugUI.gameObject, true);
 			break;
 		
-		case DRADAFEN_UIState.DRADAFEN_UIState_Title:
+		case DRADAFEN_UIState.DRADAFEN_UIState_TitleUI:
 			SetBackground (true, false);
 			if (CSingletonMonobehaviour<Dev1Framework>.Instance.IsFirstLogin == true)
 				CSingletonMonobehaviour<DRADAFEN_UIManager>.Instance.SetLoginLoading (true);
@@ -63,7 +63,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			}
 			break;
 
-		case DRADAFEN_UIState.DRADAFEN_UIState_Ingame:
+		case DRADAFEN_UIState.DRADAFEN_UIState_IngameUI:
 			SetBackground (false, false);
 			if (TitleUI != null) SetActiveUI (TitleUI.gameObject, false);
 			if (IngameUI != null) SetActiveUI (IngameUI.gameObject, true);
@@ -72,7 +72,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			if (IsDisableBanner == false) {
 			}
 			break;
-		case DRADAFEN_UIState.DRADAFEN_UIState_Ingame_Popup:
+		case DRADAFEN_UIState.DRADAFEN_UIState_IngamePopupUI:
 			SetBackground (true, true);
 			if (TitleUI != null) SetActiveUI (TitleUI.gameObject, false);
 			// The in-game screen stays active under the popup.
@@ -83,7 +83,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			}
 			break;
 
-		case DRADAFEN_UIState.DRADAFEN_UIState_GameResult:
+		case DRADAFEN_UIState.DRADAFEN_UIState_ResultUI:
 			SetBackground (true, true);
 			if (TitleUI != null) SetActiveUI (TitleUI.gameObject, false);
 			if (IngameUI != null) SetActiveUI (IngameUI.gameObject, false);
@@ -104,7 +104,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 	{
 		switch (state) {
 
-		case DRADAFEN_UIState.DRADAFEN_UIState_Title:
+		case DRADAFEN_UIState.DRADAFEN_UIState_TitleUI:
 			if (TitleUI != null) {
 				DRADAFEN_TitleUI temp_ui = TitleUI.GetComponent<DRADAFEN_TitleUI> ();
 				if (temp_ui != null)
@@ -112,7 +112,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			}
 			break;
 
-		case DRADAFEN_UIState.DRADAFEN_UIState_Ingame:
+		case DRADAFEN_UIState.DRADAFEN_UIState_IngameUI:
 			if (IngameUI != null) {
 				DRADAFEN_IngameUI temp_ui = IngameUI.GetComponent<DRADAFEN_IngameUI> ();
 				if (temp_ui != null)
@@ -120,7 +120,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			}
 			break;
 
-		case DRADAFEN_UIState.DRADAFEN_UIState_Ingame_Popup:
+		case DRADAFEN_UIState.DRADAFEN_UIState_IngamePopupUI:
 			if (IngamePopupUI != null) {
 				DRADAFEN_IngamePopupUI temp_ui = IngamePopupUI.GetComponent<DRADAFEN_IngamePopupUI> ();
 				if (temp_ui != null)
@@ -128,7 +128,7 @@ public class DRADAFEN_UIManager : CSingletonMonobehaviour<DRADAFEN_UIManager>
 			}
 			break;
 
-		case DRADAFEN_UIState.DRADAFEN_UIState_GameResult:
+		case DRADAFEN_UIState.DRADAFEN_UIState_ResultUI:
 			if (GameResultUI != null) {
 				DRADAFEN_GameResultUI temp_ui = GameResultUI.GetComponent<DRADAFEN_GameResultUI> ();
 				if (temp_ui != null)

@@ -2,7 +2,12 @@ using UnityEngine;
 
 public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 	#region CONST_VARIABLES
-
+	/// <summary>
+	/// Clip names that the screens play.
+	/// </summary>
+	public class SoundName {
+		public const string FX_UI_BUTTON = "FX_UI_BUTTON";
+	}
 	#endregion
 	#region PUBLIC_VARIABLE
 
@@ -103,7 +108,7 @@ public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 		
 		switch( gameState )
 		{
-		case DRADAFEN_GameState.DRADAFEN_GameState_NONE:
+		case DRADAFEN_GameState.DRADAFEN_GameState_INIT:
 			// Init
 			Screen.SetResolution( Screen.width, Screen.height, true );
 			Init();
@@ -125,11 +130,11 @@ public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 			Screen.SetResolution( Screen.width, Screen.height, true );
 			Title();		
 			break;
-		case DRADAFEN_GameState.DRADAFEN_GameState_GAME:
+		case DRADAFEN_GameState.DRADAFEN_GameState_GAME_PLAYING:
 			// GameStart
 			GameStart();
 			break;		
-		case DRADAFEN_GameState.DRADAFEN_GameState_GameOver:
+		case DRADAFEN_GameState.DRADAFEN_GameState_GAME_OVER:
 			// GameOver
 			GameOver();		
 			break;		
@@ -161,7 +166,7 @@ public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 		if( IsInitHighScore ) {
 			CSingleton<DRADAFEN_Prefs>.Instance.SetInt( DRADAFEN_Global.HIGHSCORE, 0 );		
 		}
-		// Recurses into ProcessGameState while the NONE call is still in progress.
+		// Recurses into ProcessGameState while the INIT call is still in progress.
 		CSingletonMonobehaviour<Dev1Framework>.Instance.ProcessGameState( DRADAFEN_GameState.DRADAFEN_GameState_INTRO );
 	}
 	

@@ -169,7 +169,7 @@ public class GameManager : CSingletonMonobehaviour<GameManager> {
                 Invoke("GameOver", 1.0f);
                 break;
             }
-            case GameState.GameState_GameEnded: {
+            case GameState.GameState_GameEnd: {
                 break;
             }
         }

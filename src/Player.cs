@@ -257,7 +257,7 @@ public class Player : MonoBehaviour
 		else if( GameManager.Instance.gameState == GameState.GameState_GameEnd ) 
 		{
 		}
-		else if( GameManager.Instance.gameState == GameState.GameState_End )
+		else if( GameManager.Instance.gameState == GameState.GameState_GameOver )
 		{
 		}
 
@@ -314,7 +314,7 @@ public class Player : MonoBehaviour
 		else if( GameManager.Instance.gameState == GameState.GameState_GameEnd ) 
 		{
 		}
-		else if( GameManager.Instance.gameState == GameState.GameState_End )
+		else if( GameManager.Instance.gameState == GameState.GameState_GameOver )
 		{
 		}
 	}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts each test from a fresh world: the engine emptied, the game's and the stand-ins' static
+/// singletons, delegates, events and lists cleared, saves in a new folder, a fixed random seed.
+/// </summary>
+public static class World
+{
+	public static Host Start(bool debug = false, string saveFolder = null)
+	{
+		Engine.Reset();
+		foreach (Type type in typeof(Dev1Framework).Assembly.GetTypes())
+			for (Type t = type; t != null && t.Assembly == type.Assembly; t = t.BaseType)
+				if (t == type || t.IsConstructedGenericType) Clear(t);
+		Application.persistentDataPath = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		UnityEngine.Random.InitState(7);
+		return new Host(debug);
+	}
+
+	static void Clear(Type type)
+	{
+		if (type.ContainsGenericParameters) return;
+		foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		{
+			if (f.IsLiteral) continue;
+			object value = f.GetValue(null);
+			if (value is Array array && typeof(Delegate).IsAssignableFrom(f.FieldType.GetElementType())) Array.Clear(array);
+			else if (value is IDictionary dictionary) dictionary.Clear();
+			else if (value is IList list && !(value is Array)) list.Clear();
+			else if (f.IsInitOnly) continue;
+			else if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(bool)) f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : null);
+			else if (type.IsConstructedGenericType && !f.FieldType.IsValueType) f.SetValue(null, null);
+		}
+	}
+
+	/// <summary>From launch to a round in play: title, start, intro flight.</summary>
+	public static Host Playing(bool debug = false)
+	{
+		Host host = Start(debug);
+		host.Run("wait 8");
+		host.Run("click StartButton");
+		host.Run("wait 1");
+		return host;
+	}
+
+	public static T Find<T>(string name) where T : Component
+	{
+		GameObject go = GameObject.Find(name);
+		return go == null ? null : go.GetComponent<T>();
+	}
+
+	public static string Text(string labelName) { return Find<UILabel>(labelName).text; }
+}
