@@ -350,9 +350,9 @@ public static class Scenes
 		backgrounds.BackgroundSpriteList1 = Blanks("stage1_bg", 5, i => new Vector2(8, 10));
 		backgrounds.BackgroundSpriteList2 = Blanks("stage2_bg", 5, i => new Vector2(8, 10));
 		backgrounds.BackgroundSpriteList3 = Blanks("stage3_bg", 5, i => new Vector2(8, 10));
-		backgrounds.BackgroundObjectSpriteList1 = Blanks("stage1_object", 2, i => new Vector2(2, 2));
-		backgrounds.BackgroundObjectSpriteList2 = Blanks("stage2_object", 2, i => new Vector2(2, 2));
-		backgrounds.BackgroundObjectSpriteList3 = Blanks("stage3_object", 2, i => new Vector2(2, 2));
+		backgrounds.BackgroundObjectSpriteList1 = Blanks("stage1_object", 3, i => new Vector2(2, 2));
+		backgrounds.BackgroundObjectSpriteList2 = Blanks("stage2_object", 3, i => new Vector2(2, 2));
+		backgrounds.BackgroundObjectSpriteList3 = Blanks("stage3_object", 3, i => new Vector2(2, 2));
 		backgrounds.BackgroundSpeed = 1;
 		backgrounds.BackgroundObjectSpeed = 1.5f;
 	}

@@ -49,6 +49,13 @@ public static class World
 		return host;
 	}
 
+	/// <summary>Steps frames until the condition holds; false if it never did within the time.</summary>
+	public static bool Until(Func<bool> condition, float seconds = 30)
+	{
+		for (int frames = (int)(seconds / Time.deltaTime); frames > 0 && !condition(); frames--) Engine.Step();
+		return condition();
+	}
+
 	public static T Find<T>(string name) where T : Component
 	{
 		GameObject go = GameObject.Find(name);
