@@ -247,13 +247,13 @@ public class GameManager : CSingletonMonobehaviour<GameManager> {
         // in that state goes to the framework's own game over routine.
         if (CSingletonMonobehaviour<Dev1Framework>.Instance.gameState != DRADAFEN_GameState.DRADAFEN_GameState_GAME_OVER) {
             CSingletonMonobehaviour<Dev1Framework>.Instance.ProcessGameState(DRADAFEN_GameState.DRADAFEN_GameState_GAME_OVER);
+
+            // 게임 오버 횟수 카운팅 (a crash only: No on the popup ends the same round)
+            if (CSingletonMonobehaviour<Dev1Framework>.Instance.GameContinueAvailableCount == 0) {
+                CountingGameOver();
+            }
         } else {
             CSingletonMonobehaviour<Dev1Framework>.Instance.GameOver();
-        }
-
-        // 게임 오버 횟수 카운팅
-        if (CSingletonMonobehaviour<Dev1Framework>.Instance.GameContinueAvailableCount == 0) {
-            CountingGameOver();
         }
     }
 

@@ -56,6 +56,17 @@ public static class World
 		return condition();
 	}
 
+	/// <summary>What the action printed: the log, the service stand-ins and the Java bridge.</summary>
+	public static string Log(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	public static T Find<T>(string name) where T : Component
 	{
 		GameObject go = GameObject.Find(name);
