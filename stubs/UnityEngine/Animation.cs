@@ -19,7 +19,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool isPlaying { get; private set; }
-		/// <summary>What this source played last, for the host's screen.</summary>
+		/// <summary>What this source played last.</summary>
 		public AudioClip lastPlayed { get; private set; }
 
 		public void Play() { isPlaying = clip != null; lastPlayed = clip; }
@@ -44,8 +44,6 @@ namespace UnityEngine
 		public List<AnimatorClip> clips = new List<AnimatorClip>();
 		AnimatorClip mPlaying;
 		float mTime;
-
-		public string playing { get { return mPlaying == null ? null : mPlaying.State; } }
 
 		void Begin(AnimatorClip clip)
 		{

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
-		public static void Destroy(Object obj, float t) { Engine.Later(() => Engine.Destroy(obj), t); }
 
 		/// <summary>Keeps the object's root through Application.LoadLevel.</summary>
 		public static void DontDestroyOnLoad(Object obj)
@@ -54,15 +53,10 @@ namespace UnityEngine
 			return (Object[])array;
 		}
 
+		/// <summary>A copy of a GameObject with its children and components.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Engine.Copy(original as GameObject ?? ((Component)original).gameObject, position, rotation);
-			return original is Component c ? copy.GetComponent(c.GetType()) : copy;
-		}
-		public static Object Instantiate(Object original)
-		{
-			Transform t = (original as GameObject ?? ((Component)original).gameObject).transform;
-			return Instantiate(original, t.position, t.rotation);
+			return Engine.Copy((GameObject)original, position, rotation);
 		}
 	}
 
@@ -140,11 +134,6 @@ namespace UnityEngine
 				if (!c.destroyed && c is T t) found.Add(t);
 			foreach (Transform child in go.transform.children) Collect(child.gameObject, found);
 		}
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
-		}
 
 		/// <summary>Calls the named method, of any visibility, on every script of this object.</summary>
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, null); }
@@ -169,15 +158,9 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public bool CompareTag(string value) { return gameObject.CompareTag(value); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		internal Component Clone() { return (Component)MemberwiseClone(); }
 	}
@@ -203,7 +186,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void Invoke(string methodName, float time) { Engine.Later(() => Engine.Call(this, methodName, null), time, this); }
 	}
 
@@ -230,7 +212,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return mParent == null ? this : mParent.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 position
 		{

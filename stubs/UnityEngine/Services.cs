@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static void Reset() { now = 0; frameCount = 0; }
 	}
 
-	public enum KeyCode { None, Escape, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
