@@ -178,8 +178,7 @@ public class RoundJobTests
 	[Fact]
 	public void ContinueWithAnAdRestartsFromTheSpawnPointWithFullFuel()
 	{
-		Host host = World.Playing();
-		Assert.True(World.Until(() => GameObject.Find("YesButton") != null));
+		Host host = World.AtPopup();
 		host.Run("click YesButton");
 		host.Run("wait 0.1");
 		Assert.Contains("PressAnyKey", host.Screen());
@@ -196,13 +195,11 @@ public class RoundJobTests
 	[Fact]
 	public void NoOrNoAdEndsTheRoundWithResults()
 	{
-		Host host = World.Playing();
-		Assert.True(World.Until(() => GameObject.Find("NoButton") != null));
+		Host host = World.AtPopup();
 		host.Run("click NoButton");
 		Assert.Contains("screens: GameResultUI", host.Screen());
 
-		host = World.Playing();
-		Assert.True(World.Until(() => GameObject.Find("YesButton") != null));
+		host = World.AtPopup();
 		typeof(Advertisement).GetProperty("isInitialized").SetValue(null, false);
 		host.Run("click YesButton");
 		Assert.Contains("screens: GameResultUI", host.Screen());

@@ -11,9 +11,8 @@ public class ScreenJobTests
 
 	static Host Results(int score)
 	{
-		Host host = World.Playing();
+		Host host = World.AtPopup();
 		Game.PassedObstacle(score);
-		Assert.True(World.Until(() => GameObject.Find("NoButton") != null));
 		host.Run("click NoButton");
 		return host;
 	}

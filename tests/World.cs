@@ -49,6 +49,14 @@ public static class World
 		return host;
 	}
 
+	/// <summary>A round played until the balloon crashes and the continue popup shows.</summary>
+	public static Host AtPopup()
+	{
+		Host host = Playing();
+		Xunit.Assert.True(Until(() => GameObject.Find("YesButton") != null));
+		return host;
+	}
+
 	/// <summary>Steps frames until the condition holds; false if it never did within the time.</summary>
 	public static bool Until(Func<bool> condition, float seconds = 30)
 	{
