@@ -77,8 +77,8 @@ public class Host
 		return "";
 	}
 
-	/// <summary>The simulated time, the active screens, every active label with text and every
-	/// active toggle.</summary>
+	/// <summary>The simulated time, the active screens, every active label with text, every
+	/// active toggle and every active sprite in the camera's view.</summary>
 	public string Screen()
 	{
 		StringBuilder text = new StringBuilder();
@@ -96,6 +96,22 @@ public class Host
 			if (label.text.Length > 0) text.Append(label.name).Append(": ").Append(label.text.TrimEnd('\n').Replace("\n", " | ")).Append('\n');
 		foreach (UIToggle toggle in UnityEngine.Object.FindObjectsOfType(typeof(UIToggle)))
 			text.Append(toggle.name).Append(": ").Append(toggle.value ? "on" : "off").Append('\n');
+		Camera camera = Camera.main;
+		if (camera == null) return text.ToString();
+		// The view in world units, worked out as GameManager does for OffsetObject.
+		float unit = UnityEngine.Screen.height * 0.5f / camera.orthographicSize;
+		Vector3 view = camera.transform.position;
+		foreach (SpriteRenderer renderer in UnityEngine.Object.FindObjectsOfType(typeof(SpriteRenderer)))
+		{
+			Bounds bounds = renderer.bounds;
+			if (!renderer.enabled || renderer.sprite == null
+				|| Mathf.Abs(bounds.center.x - view.x) >= (bounds.size.x + UnityEngine.Screen.width / unit) / 2
+				|| Mathf.Abs(bounds.center.y - view.y) >= (bounds.size.y + UnityEngine.Screen.height / unit) / 2) continue;
+			Vector3 position = renderer.transform.position;
+			text.AppendFormat(CultureInfo.InvariantCulture, "{0}: {1} ({2:F1}, {3:F1})", renderer.name, renderer.sprite.name, position.x, position.y);
+			if (renderer.color.a < 1) text.AppendFormat(CultureInfo.InvariantCulture, " alpha {0:F2}", renderer.color.a);
+			text.Append('\n');
+		}
 		return text.ToString();
 	}
 }

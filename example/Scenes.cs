@@ -221,13 +221,10 @@ public static class Scenes
 		game.ExpolosionPrefab = Engine.MakePrefab(explosion);
 		game.DeadPersonPrefab = Engine.MakePrefab(deadPerson);
 		game.GameoverEventCountList = new[] { 0, 3, 10, 30, 100 };
-		game.CreatingFuelInterval = 8;
 		game.FuelCreationRateList = new[] { 1f, 1f, 1f };
 		game.FuelCreationMargin = 0.5f;
 		game.FuelCreationMinMargin = 0.2f;
 		game.FuelGaugeStepRateList = new[] { 1f, 0.5f, 0.2f };
-		game.CreatingCloudInitInterval = 10;
-		game.CreatingCloudMinInterval = 6;
 		game.CloudCreationRateList = new[] { 1f, 1f, 1f };
 		game.CloudCreationTypeRateList = new[] { 1f, 2f, 1f };
 		game.CloudOpacityList = new[] { 0.9f, 0.7f, 0.5f };

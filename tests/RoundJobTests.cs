@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -55,6 +57,8 @@ public class RoundJobTests
 		Game.IsGodMode = true;
 		Rigidbody2D body = Player.GetComponent<Rigidbody2D>();
 		float start = Player.position.y;
+		float ShownY() => float.Parse(Regex.Match(host.Screen(), @"\nBalloon: balloon \(\S+, (\S+)\)").Groups[1].Value, CultureInfo.InvariantCulture);
+		float shown = ShownY();
 		host.Run("tap");
 		Assert.Equal("29", World.Text("FuelCountLabel"));
 		Assert.True(Player.Find("Boost").gameObject.activeSelf);
@@ -66,6 +70,7 @@ public class RoundJobTests
 			Assert.True(body.velocity.y <= Game.MomentumSpeedMaxValue.y);
 		}
 		Assert.InRange(top - start, 1f, 2f);
+		Assert.True(ShownY() > shown);
 		Assert.True(World.Find<PathologicalGames.SpawnPool>("BoosterPool").transform.childCount > 0);
 
 		host.Run("hold 1");
@@ -102,16 +107,14 @@ public class RoundJobTests
 		Host host = World.Playing();
 		Game.IsGodMode = true;
 		Game.DecreaseFuel(15);
-		Game.CreateFuel(Player.position, new Vector2(1.2f, 0.6f));
-		host.Run("wait 0.02");
+		Fuel fuel = World.Find<Fuel>("pfFuel");
+		Assert.True(World.Until(() => fuel.IsMove && fuel.transform.position.x < Player.position.x + 0.2f, 40));
+		Player.position = new Vector3(Player.position.x, fuel.transform.position.y, 0);
+		Player.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		host.Run("wait 0.04");
 		Assert.Equal("25", World.Text("FuelCountLabel"));
-		Assert.Equal(World.Find<Fuel>("pfFuel").InitPosition.position.x, GameObject.Find("pfFuel").transform.position.x);
+		Assert.False(fuel.IsMove);
 		Assert.NotNull(GameObject.Find("ChargeAura"));
-		host.Run("wait 0.02");
-
-		Game.CreateFuel(Player.position, new Vector2(1.2f, 0.6f));
-		host.Run("wait 0.02");
-		Assert.Equal("30", World.Text("FuelCountLabel"));
 		host.Run("wait 0.6");
 		Assert.Null(GameObject.Find("ChargeAura"));
 	}

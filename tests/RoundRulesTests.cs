@@ -27,9 +27,9 @@ public class RoundRulesTests
 	{
 		World.Playing();
 		int[] fuel = Enumerable.Range(0, 61).Where(count => { Game.MovedObstacleCount = count; return Game.IsCreateFuel(); }).ToArray();
-		Assert.Equal(new[] { 8, 16, 24, 32, 40 }, fuel);
+		Assert.Equal(new[] { 12, 24, 36 }, fuel);
 		int[] clouds = Enumerable.Range(0, 61).Where(count => { Game.MovedObstacleCount = count; return Game.IsCreateCloud(); }).ToArray();
-		Assert.Equal(new[] { 10, 20, 30, 40, 50, 60 }, clouds);
+		Assert.Equal(new[] { 20, 40, 60 }, clouds);
 	}
 
 	[Fact]
@@ -46,7 +46,7 @@ public class RoundRulesTests
 			Assert.Equal(turn % Game.StageMax, Game.StageIndex);
 			Assert.Equal(1, Game.MovedObstacleCount);
 		}
-		Assert.Equal(7, Game.CreatingCloudInterval);
+		Assert.Equal(17, Game.CreatingCloudInterval);
 		Assert.Equal(0.2f, Game.FuelCreationMargin, 3);
 
 		Obstacle column = (Obstacle)Object.FindObjectsOfType(typeof(Obstacle))[0];

@@ -59,7 +59,7 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		/// <summary>Set by the host or a test before the first PlayerPrefs use.</summary>
-		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-host");
+		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "game-host");
 		/// <summary>Loads the level at the end of this frame.</summary>
 		public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 	}
