@@ -68,7 +68,7 @@ public class BackgroundManager : CSingletonMonobehaviour<BackgroundManager>
 	public void InitBackgroundManager()
 	{
 		BackgroundStageIndex = 0;
-		BackgroundSpriteIndex = 0;
+		BackgroundSpriteIndex = -1;
 		// Stays 0 if BackgroundGroup is missing or has no SpriteRenderer children; InitBackgrounds
 		// sets the real count.
 		BackgroundSpriteCount = 0;
@@ -123,9 +123,8 @@ public class BackgroundManager : CSingletonMonobehaviour<BackgroundManager>
 	{
 		Sprite sprite = null;
 
-		// Increments before reading, so the first call returns index 1. With 5 panels the sequence
-		// is 1,2,3,4, then 0 of the next stage. Each stage list needs at least
-		// BackgroundSpriteCount entries.
+		// Increments before reading. With 5 panels the sequence is 0 to 4 of one stage, then 0 of
+		// the next stage. Each stage list needs at least BackgroundSpriteCount entries.
 		BackgroundSpriteIndex++;
 		if (BackgroundSpriteIndex >= BackgroundSpriteCount) {
 			BackgroundSpriteIndex = 0;

@@ -8,16 +8,21 @@ public class CameraEffect : MonoBehaviour {
     float duration;
     [SerializeField]
     float shake_intensity = 0.05f;
+    int running_shakes;
+    Vector3 original_pos;
+    Quaternion original_rotation;
 
     public void begin_shake() {
         StartCoroutine(shake());
     }
 
     IEnumerator shake() {
-        // The pose is captured here and restored after the loop. A shake already running when this
-        // starts would make its jittered pose the saved one.
-        Vector3 original_pos = shaking_object.transform.localPosition;
-        Quaternion original_rotation = shaking_object.transform.localRotation;
+        // The pose is captured only when no shake is running, so an overlapping shake restores the
+        // resting pose and not a jittered one.
+        if (running_shakes++ == 0) {
+            original_pos = shaking_object.transform.localPosition;
+            original_rotation = shaking_object.transform.localRotation;
+        }
         float begin = Time.time;
         // Uses scaled Time.time. A duration of 0 or less skips the loop and only restores the
         // pose.
@@ -30,6 +35,7 @@ public class CameraEffect : MonoBehaviour {
             // Steps are at most one per frame, whatever the 0.01 s wait.
             yield return new WaitForSeconds(.01f);
         }
+        running_shakes--;
         shaking_object.transform.localPosition = original_pos;
         shaking_object.transform.localRotation = original_rotation;
     }

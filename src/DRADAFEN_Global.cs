@@ -33,9 +33,8 @@ public class DRADAFEN_Global : MonoBehaviour {
 		AudioListener[] listeners = FindObjectsOfType(typeof(AudioListener)) as AudioListener[];
 		if( listeners != null ) {
 			for( int i = 0; i < listeners.Length; i++ ) {
-				// Only listeners that are currently enabled and active are touched, so once
-				// disabled a listener is skipped by a later call with true.
-				if ( listeners[i] && listeners[i].enabled && listeners[ i ].gameObject.activeInHierarchy ) {
+				// Listeners on inactive objects are skipped; a disabled one is switched back on.
+				if ( listeners[i] && listeners[ i ].gameObject.activeInHierarchy ) {
 					listeners[i].enabled = isEnable;
 				}
 			}

@@ -46,7 +46,7 @@ public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 	
 	#region PRIVATE_VARIABLE
 	[Tooltip("진행중인 GameState")]
-	public DRADAFEN_GameState gameState = DRADAFEN_GameState.DRADAFEN_GameState_NONE;
+	public DRADAFEN_GameState gameState = DRADAFEN_GameState.DRADAFEN_GameState_INIT;
 
 	private DRADAFEN_GameState prevGameState = DRADAFEN_GameState.DRADAFEN_GameState_NONE;
 

@@ -60,7 +60,7 @@ public class FuelGauge : MonoBehaviour
 
 					if(FuelGuageAlertObject != null && !FuelGuageAlertObject.activeSelf)
 					{
-						StopCoroutine(Alert());
+						StopCoroutine("Alert");
 					}
 
 					DRADAFEN_SoundManager.Instance.StopSE();
@@ -72,7 +72,7 @@ public class FuelGauge : MonoBehaviour
 
 					if(FuelGuageAlertObject != null && !FuelGuageAlertObject.activeSelf)
 					{
-						StopCoroutine(Alert());
+						StopCoroutine("Alert");
 					}
 
 					DRADAFEN_SoundManager.Instance.StopSE();
@@ -89,7 +89,7 @@ public class FuelGauge : MonoBehaviour
 
 						if(FuelGuageAlertObject != null && !FuelGuageAlertObject.activeSelf)
 						{
-							StartCoroutine(Alert());
+							StartCoroutine("Alert");
 						}
 						DRADAFEN_SoundManager.Instance.PlaySE("FX_Alert");
 					}

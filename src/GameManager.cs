@@ -121,6 +121,7 @@ public class GameManager : CSingletonMonobehaviour<GameManager> {
     Cloud mCloud;
     GameObject mExplosion;
     Hill mHill;
+    float mFuelCreationInitMargin;                          // 설정된 연료 생성 위치 마진(게임마다 복원)
 
     GameState mGameState;
     public GameState gameState { get { return mGameState; } }
@@ -133,6 +134,7 @@ public class GameManager : CSingletonMonobehaviour<GameManager> {
         mFuel = GameObject.Find("pfFuel").GetComponent<Fuel>();
         mCloud = GameObject.Find("pfCloud").GetComponent<Cloud>();
         mHill = GameObject.Find("StartHill").GetComponent<Hill>();
+        mFuelCreationInitMargin = FuelCreationMargin;
 
         // Add Event
         DRADAFEN_TitleUI.StartButtonDeleage += GameStart;
@@ -183,6 +185,7 @@ public class GameManager : CSingletonMonobehaviour<GameManager> {
         PassedObstacleCount = 0;
         GuideFuelCount = GuideFuelInitCount;
         CreatingCloudInterval = CreatingCloudInitInterval;
+        FuelCreationMargin = mFuelCreationInitMargin;
 
         CSingletonMonobehaviour<UIManager>.Instance.InitUI();
         InitFuel();

@@ -114,7 +114,7 @@ public class Obstacle : MonoBehaviour
 		SetTopObstacleValue(ObstacleTopIndex);
 		SetBottomObstacleValue(ObstacleBottomIndex);
 
-		int TotalCount = ObstacleManager.Instance.ObstacleBottomSpriteList.Length + ObstacleManager.Instance.ObstacleBottomSpriteList.Length;
+		int TotalCount = ObstacleManager.Instance.ObstacleTopSpriteList.Length + ObstacleManager.Instance.ObstacleBottomSpriteList.Length;
 		// Example: TotalCount 10, top 2, bottom 3 gives 10 - 3 - 4 = 3. The offset index, bottom
 		// minus top, shifts the score area vertically.
 		int areaIndex = TotalCount - (ObstacleTopIndex + 1) - (ObstacleBottomIndex + 1);
@@ -191,7 +191,7 @@ public class Obstacle : MonoBehaviour
 		int TopIndex = 0;
 		int BottomIndex = 0;
 		int AreaIndex = 0;
-		int TotalCount= ObstacleManager.Instance.ObstacleBottomSpriteList.Length + ObstacleManager.Instance.ObstacleBottomSpriteList.Length;
+		int TotalCount= ObstacleManager.Instance.ObstacleTopSpriteList.Length + ObstacleManager.Instance.ObstacleBottomSpriteList.Length;
 		bool IsNext = true;
 		bool IsTurnArea = GameManager.Instance.CheckTurningArea();
 

@@ -338,7 +338,7 @@ public class Player : MonoBehaviour
 				if(!BoosterSpawnPosition.activeSelf)
 				{
 					BoosterSpawnPosition.SetActive(true);
-					StartCoroutine(CreateBooster());
+					StartCoroutine("CreateBooster");
 
 					DRADAFEN_SoundManager.Instance.PlaySE("FX_Ignition");
 
@@ -354,7 +354,7 @@ public class Player : MonoBehaviour
 				
 				if(BoosterSpawnPosition.activeSelf)
 				{
-					StopCoroutine(CreateBooster());
+					StopCoroutine("CreateBooster");
 					BoosterSpawnPosition.SetActive(false);
 					
 				}

@@ -77,13 +77,19 @@ public class FrameworkRulesTests
 	}
 
 	[Fact]
-	public void PlaySEGivesTheClipLengthAndNothingWhenSoundIsOffOrUnknown()
+	public void PlaySEGivesTheClipLengthAndNothingWhenSoundIsOffOrUnknownAndListenersTurnBackOn()
 	{
 		World.Start().Run("wait 8");
 		Assert.Equal(0.2f, DRADAFEN_SoundManager.Instance.PlaySE("FX_UI_BUTTON"), 3);
 		Assert.Equal(0f, DRADAFEN_SoundManager.Instance.PlaySE("FX_Unknown"));
 		DRADAFEN_Prefs.Instance.SetInt(DRADAFEN_Global.SOUND_ENABLE, 0);
 		Assert.Equal(0f, DRADAFEN_SoundManager.Instance.PlaySE("FX_UI_BUTTON"));
+
+		AudioListener listener = Camera.main.GetComponent<AudioListener>();
+		DRADAFEN_Global.SetAudioListener(false);
+		Assert.False(listener.enabled);
+		DRADAFEN_Global.SetAudioListener(true);
+		Assert.True(listener.enabled);
 	}
 
 	[Fact]

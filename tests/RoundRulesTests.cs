@@ -145,8 +145,8 @@ public class RoundRulesTests
 		string[] stages = names.Select(name => name.Substring(0, 6)).Distinct().ToArray();
 		Assert.Equal(3, stages.Length);
 		for (int i = 0; i < 15; i++)
-			Assert.Equal("_bg" + ((i + 1) % 5 + 1), names[i].Substring(6));
-		Assert.All(names.Skip(4).Take(5), name => Assert.StartsWith(stages[1], name));
+			Assert.Equal("_bg" + (i % 5 + 1), names[i].Substring(6));
+		Assert.All(names.Skip(5).Take(5), name => Assert.StartsWith(stages[1], name));
 	}
 
 	[Fact]

@@ -188,6 +188,7 @@ public class ScreenJobTests
 		Assert.Equal("[Recording] Started\n[Recording] Paused\n[Recording] Resumed\n[Recording] Stopped\n[Recording] Playing the last recording\n", log.Replace("\r", ""));
 
 		host.Run("tap");
+		host.Run("wait 0.2");
 		Assert.True(World.Find<PathologicalGames.SpawnPool>("BoosterPool").transform.childCount > 0);
 		host.Run("wait 1.5");
 		Assert.Null(World.Find<Transform>("Booster(Clone)"));
