@@ -17,8 +17,8 @@ public class CameraEffect : MonoBehaviour {
     }
 
     IEnumerator shake() {
-        // The pose is captured only when no shake is running, so an overlapping shake restores the
-        // resting pose and not a jittered one.
+        // The pose is captured only when no shake is running, so every shake restores the resting
+        // pose.
         if (running_shakes++ == 0) {
             original_pos = shaking_object.transform.localPosition;
             original_rotation = shaking_object.transform.localRotation;

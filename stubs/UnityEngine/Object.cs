@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -188,7 +187,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(routine); }
 		/// <summary>Starts the named coroutine method; only this form can be stopped by name.</summary>
-		public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName); }
+		public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, (IEnumerator)Engine.Find(GetType(), methodName).Invoke(this, null), methodName); }
 		public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
 		public void Invoke(string methodName, float time) { Engine.Later(() => Engine.Call(this, methodName, null), time, this); }
 	}
