@@ -94,6 +94,7 @@ public static class Scenes
 	public static void Framework(bool debug)
 	{
 		Dev1Framework framework = Make("Dev1Framework").AddComponent<Dev1Framework>();
+		framework.gameState = DRADAFEN_GameState.DRADAFEN_GameState_INIT;
 		framework.GamePackageName = "com.example.balloon";
 		framework.UnityAdsAndroidID = "1000001";
 		framework.UnityAdsIOSID = "1000002";
