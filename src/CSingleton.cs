@@ -12,7 +12,7 @@ public abstract class CSingleton<T> where T : class, new() {
 		get {
 			// After either reset method runs, Instance returns null for the rest of the process.
 			if( true == applicationIsQuitting )
-				return null as T;
+				return null;
 
 			if( null == instance)  {
 				instance = new T();
@@ -24,7 +24,7 @@ public abstract class CSingleton<T> where T : class, new() {
 	public static bool HasInstance { get { return !IsDestroyed; } }
 	public static bool IsDestroyed {
 		get {
-			if ((object) instance == null) {
+			if (instance == null) {
 				return true;
 			}
 			return false;

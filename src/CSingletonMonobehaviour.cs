@@ -32,9 +32,8 @@ public abstract class CSingletonMonobehaviour<T> : MonoBehaviour where T : MonoB
 	public static bool HasInstance { get { return !IsDestroyed; } }
 	public static bool IsDestroyed {
 		get {
-			// Cast to UnityEngine.Object so a destroyed component compares equal to null through
-			// Unity's overloaded equality.
-			if ((Object) instance == (Object) null) {
+			// A destroyed component compares equal to null through Unity's overloaded equality.
+			if (instance == null) {
 				return true;
 			}
 			return false;

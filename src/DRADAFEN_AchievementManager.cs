@@ -86,7 +86,7 @@ public class DRADAFEN_AchievementManager : CSingletonMonobehaviour<DRADAFEN_Achi
 				if(achievementList[i].goal>value) continue;
 			}
 			// Percent of goal, e.g. 25 of goal 100 gives 25; it is not capped at 100.
-			float target = (float)value/(float)achievementList[i].goal*100f;
+			float target = (float)value/achievementList[i].goal*100f;
 			// On iOS the reported progress is added on, so the sent value is cumulative there;
 			// elsewhere the raw increment is sent.
 			if( Application.platform==RuntimePlatform.IPhonePlayer)

@@ -88,7 +88,7 @@ public class DRADAFEN_AdmobManager : CSingletonMonobehaviour<DRADAFEN_AdmobManag
 	
 	void CB_InterstitialOpened() {
 		// When the ad opens during the promotion state, the flow moves on to the title.
-		if( (int)CSingletonMonobehaviour< Dev1Framework >.Instance.gameState == (int)DRADAFEN_GameState.DRADAFEN_GameState_PROMOTION ) {
+		if( CSingletonMonobehaviour< Dev1Framework >.Instance.gameState == DRADAFEN_GameState.DRADAFEN_GameState_PROMOTION ) {
 			CSingletonMonobehaviour< Dev1Framework >.Instance.ProcessGameState( DRADAFEN_GameState.DRADAFEN_GameState_TITLE );
 		}
 	}	

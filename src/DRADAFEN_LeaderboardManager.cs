@@ -53,6 +53,6 @@ public class DRADAFEN_LeaderboardManager : CSingletonMonobehaviour<DRADAFEN_Lead
 		// Submits only when higher than the score already held for the player, avoiding
 		// downgrades.
 		if( targetScore < score ) 
-			SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore( UltimateMobileSettings.Instance.Leaderboards[0].id, (long)score );
+			SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore( UltimateMobileSettings.Instance.Leaderboards[0].id, score );
 	}
 }
