@@ -139,8 +139,7 @@ public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 			GameOver();		
 			break;		
 		}
-		// Indexed by the enum value; the array holds 7 entries, so any state value of 7 or more
-		// throws.
+		// Indexed by the enum value; the array holds STATE_MAX entries, one per real state.
 		if(GameStateDelegates[(int)gameState] != null) {
 			GameStateDelegates[(int)gameState]();
 		}	
@@ -267,7 +266,7 @@ public class Dev1Framework : CSingletonMonobehaviour<Dev1Framework> {
 	/// One slot per DRADAFEN_GameState value, called after the built-in handling of that state.
 	/// </summary>
 	public static OnGameStateDelegate[] GameStateDelegates
-                                = new OnGameStateDelegate[7];	
+                                = new OnGameStateDelegate[(int)DRADAFEN_GameState.DRADAFEN_GameState_STATE_MAX];	
 
 	#endregion
 	
