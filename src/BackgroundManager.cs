@@ -108,12 +108,12 @@ public class BackgroundManager : CSingletonMonobehaviour<BackgroundManager>
 	void InitBackgroundObjects()
 	{
 		if (BackgroundObjectGroup != null) {
-			BackgroundObjectRepeater[] spriteRendereds = BackgroundObjectGroup.GetComponentsInChildren<BackgroundObjectRepeater> ();
-			int count = spriteRendereds.Length;
+			BackgroundObjectRepeater[] objectRepeaters = BackgroundObjectGroup.GetComponentsInChildren<BackgroundObjectRepeater> ();
+			int count = objectRepeaters.Length;
 
 			if (count > 0) {
 				for (int i = 0; i < count; i++) {
-					spriteRendereds [i].InitBackgroundObjectRepeater ();
+					objectRepeaters [i].InitBackgroundObjectRepeater ();
 				}
 			}
 		}

@@ -14,10 +14,10 @@ public class BackgroundObjectRepeater : MonoBehaviour
 	void Awake()
 	{
 		// Pixels per world unit. Example: 800 px high with orthographicSize 5 gives 80.
-		float viewportHeight = Screen.height * 0.5f / Camera.main.orthographicSize;
+		float pixelsPerUnit = Screen.height * 0.5f / Camera.main.orthographicSize;
 
 		// Object positioning.
-		mFirstPos = new Vector3 (Screen.width / viewportHeight * 1.1f, transform.localPosition.y, 0);
+		mFirstPos = new Vector3 (Screen.width / pixelsPerUnit * 1.1f, transform.localPosition.y, 0);
 
 		// Get the sprite renderer.
 		mSpriteRenderer = gameObject.GetComponent<SpriteRenderer> ();

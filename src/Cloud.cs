@@ -37,16 +37,16 @@ public class Cloud : MonoBehaviour {
         Vector3 resultPos = scoreAreaPos;
         int resultIndex = 0;
         float checkRate = 0;
-        float temp = 0;
+        float totalRate = 0;
         float rate = 0;
         Vector3 SpriteSize = Vector3.zero;
 
         for (int i = 0; i < CSingletonMonobehaviour<GameManager>.Instance.CloudCreationTypeRateList.Length; i++) {
-            temp += CSingletonMonobehaviour<GameManager>.Instance.CloudCreationTypeRateList[i];
+            totalRate += CSingletonMonobehaviour<GameManager>.Instance.CloudCreationTypeRateList[i];
         }
         // Picks a weighted type. With weights 1, 2, 1, the total is 4; a roll of 2.5 falls into
         // the second range, 1 to 3.
-        rate = Random.Range(0, temp);
+        rate = Random.Range(0, totalRate);
 
         // 구름 타입 셋팅
         for (int i = 0; i < CSingletonMonobehaviour<GameManager>.Instance.CloudCreationTypeRateList.Length; i++) {
@@ -62,14 +62,14 @@ public class Cloud : MonoBehaviour {
         }
 
         resultIndex = 0;
-        temp = 0;
+        totalRate = 0;
         rate = 0;
         checkRate = 0;
 
         for (int i = 0; i < CSingletonMonobehaviour<GameManager>.Instance.CloudCreationRateList.Length; i++) {
-            temp += CSingletonMonobehaviour<GameManager>.Instance.CloudCreationRateList[i];
+            totalRate += CSingletonMonobehaviour<GameManager>.Instance.CloudCreationRateList[i];
         }
-        rate = Random.Range(0, temp);
+        rate = Random.Range(0, totalRate);
 
         for (int i = 0; i < CSingletonMonobehaviour<GameManager>.Instance.CloudCreationRateList.Length; i++) {
             if (rate >= checkRate && rate <= checkRate + CSingletonMonobehaviour<GameManager>.Instance.CloudCreationRateList[i]) {

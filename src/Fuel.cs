@@ -34,13 +34,13 @@ public class Fuel : MonoBehaviour {
         // Defaults to the middle, so while guide pickups remain, a pickup always spawns centred.
         int resultIndex = 1;
         float checkRate = 0;
-        float temp = 0;
+        float totalRate = 0;
         float rate = 0;
 
         for (int i = 0; i < CSingletonMonobehaviour<GameManager>.Instance.FuelCreationRateList.Length; i++) {
-            temp += CSingletonMonobehaviour<GameManager>.Instance.FuelCreationRateList[i];
+            totalRate += CSingletonMonobehaviour<GameManager>.Instance.FuelCreationRateList[i];
         }
-        rate = Random.Range(0, temp);
+        rate = Random.Range(0, totalRate);
         // 난이도 조절을 위한 가운데 고정 연료 생성
         if (CSingletonMonobehaviour<GameManager>.Instance.GuideFuelCount == 0) {
             for (int i = 0; i < CSingletonMonobehaviour<GameManager>.Instance.FuelCreationRateList.Length; i++) {

@@ -143,7 +143,7 @@ public class GameManager : CSingletonMonobehaviour<GameManager> {
         DRADAFEN_IngamePopupUI.NoButtonDelegate += GameOver;
 
         if (OffsetObject != null) {
-            // World units per screen pixel for an orthographic camera: half the screen height in
+            // Screen pixels per world unit for an orthographic camera: half the screen height in
             // pixels over the half-height in units. With a 1080 px tall screen and size 5, unit is
             // 108 px per unit.
             float unit = Screen.height * 0.5f / Camera.main.orthographicSize;

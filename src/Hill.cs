@@ -29,9 +29,9 @@ public class Hill : MonoBehaviour {
     void InitTombstone() {
         int equalsIndex = 0;
         int gotPrevCount = -1;
-        int obstacleListMax = CSingletonMonobehaviour<GameManager>.Instance.GameoverEventCountList.Length;
+        int eventCountListMax = CSingletonMonobehaviour<GameManager>.Instance.GameoverEventCountList.Length;
         // 현재 게임오버 횟수가 무슨 이벤트 구간에 속하는지 파악
-        for (int i = 0; i < obstacleListMax; i++) {
+        for (int i = 0; i < eventCountListMax; i++) {
             // Finds the first range that holds the count. With the list 0, 3, 10, 30, a count of 5
             // is above 3 and at most 10, so it gets index 2.
             if (CSingletonMonobehaviour<GameManager>.Instance.GameoverCount > gotPrevCount && CSingletonMonobehaviour<GameManager>.Instance.GameoverCount <= CSingletonMonobehaviour<GameManager>.Instance.GameoverEventCountList[i]) {
@@ -42,8 +42,8 @@ public class Hill : MonoBehaviour {
         }
 
         // 최대 갯수에 다다랐다면 최대 갯수 무덤만 출력
-        if (CSingletonMonobehaviour<GameManager>.Instance.GameoverCount > CSingletonMonobehaviour<GameManager>.Instance.GameoverEventCountList[obstacleListMax - 1]) {
-            equalsIndex = obstacleListMax - 1;
+        if (CSingletonMonobehaviour<GameManager>.Instance.GameoverCount > CSingletonMonobehaviour<GameManager>.Instance.GameoverEventCountList[eventCountListMax - 1]) {
+            equalsIndex = eventCountListMax - 1;
         }
 
 
