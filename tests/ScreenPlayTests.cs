@@ -2,8 +2,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 15: results, title, achievements, ads, debug and the smaller parts.</summary>
-public class ScreenJobTests
+/// <summary>Results, title, achievements, ads, debug and the smaller parts, driven through the host.</summary>
+public class ScreenPlayTests
 {
 	static GameManager Game { get { return GameManager.Instance; } }
 	static Transform Player { get { return GameObject.Find("Player").transform; } }

@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 1 to 9, from launch to the continue popup, each driven through the host.</summary>
-public class RoundJobTests
+/// <summary>A round played from launch to the continue popup, driven through the host.</summary>
+public class RoundPlayTests
 {
 	static GameManager Game { get { return GameManager.Instance; } }
 	static Transform Player { get { return GameObject.Find("Player").transform; } }
